@@ -381,10 +381,10 @@ public static class InstallReg
         RegistryKey registry = getFDUSBWriteTarget();
         return (int)registry.GetValue(FD_WRITE_KEY);
     }
-    public static int getRegDvdWrite_Bk()
+    public static byte[] getRegDvdWrite_Bk()
     {
         RegistryKey registry = getDvdWriteBkTarget();
-        return (int)registry.GetValue(DVD_WRITE_KEY);
+        return (byte[])registry.GetValue(DVD_WRITE_KEY);
     }
     /// <summary>
     /// 復元・不要削除PC
