@@ -13,6 +13,7 @@ using Xunit;
 public class InstallRegTests
 {
     const string AUTO_RUN_PATH = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Explorer";
+    const string SYSTEM_POLICIES_PATH = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System";
     static readonly string ProductPath = PrivateConst("RESERVE_PATH");
 
     static InstallRegTests()
@@ -196,12 +197,11 @@ public class InstallRegTests
     [Fact]
     public void LinkedConnectionsIsADwordHoldingTheValueGiven()
     {
-        const string path = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System";
         InstallReg.setRegEnableLinkedConnection(1);
-        Assert.Equal(1, Read(path, "EnableLinkedConnections"));
-        Assert.Equal(RegistryValueKind.DWord, Registry.LocalMachine.OpenSubKey(path).GetValueKind("EnableLinkedConnections"));
+        Assert.Equal(1, Read(SYSTEM_POLICIES_PATH, "EnableLinkedConnections"));
+        Assert.Equal(RegistryValueKind.DWord, Registry.LocalMachine.OpenSubKey(SYSTEM_POLICIES_PATH).GetValueKind("EnableLinkedConnections"));
         InstallReg.setRegEnableLinkedConnection(0);
-        Assert.Equal(0, Read(path, "EnableLinkedConnections"));
+        Assert.Equal(0, Read(SYSTEM_POLICIES_PATH, "EnableLinkedConnections"));
     }
 
     [Fact]
@@ -213,7 +213,7 @@ public class InstallRegTests
         InstallReg.delRegAll();
         Assert.Null(Registry.LocalMachine.OpenSubKey(ProductPath));
         Assert.Equal(1, InstallReg.getRegDvdWrite());
-        Assert.Equal(1, Read(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "EnableLinkedConnections"));
+        Assert.Equal(1, Read(SYSTEM_POLICIES_PATH, "EnableLinkedConnections"));
     }
 
     [Fact]
