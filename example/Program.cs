@@ -23,10 +23,11 @@ class Program
         Console.WriteLine("licence start:  " + Encoding.ASCII.GetString(InstallReg.getCnsRegistryKey7()));
         Console.WriteLine("licence expiry: " + Encoding.ASCII.GetString(InstallReg.getCnsRegistryKey9()));
         Console.WriteLine("mail server:    " + Encoding.ASCII.GetString(InstallReg.getRegSendServer()) + ":" + BitConverter.ToInt32(InstallReg.getRegSendPort(), 0));
-        Console.WriteLine("NoCDBurning:    " + InstallReg.getRegDvdWrite() + " (backup " + BitConverter.ToInt32(InstallReg.getRegDvdWrite_Bk(), 0) + ")");
+        int backup = BitConverter.ToInt32(InstallReg.getRegDvdWrite_Bk(), 0);
+        Console.WriteLine("NoCDBurning:    " + InstallReg.getRegDvdWrite() + " (backup " + backup + ")");
 
         // Restore the policy while its backup still exists, then uninstall.
-        InstallReg.setRegDvdWrite(BitConverter.ToInt32(InstallReg.getRegDvdWrite_Bk(), 0));
+        InstallReg.setRegDvdWrite(backup);
         InstallReg.delRegAll();
         try
         {
