@@ -789,11 +789,11 @@ public static class InstallReg
     {
         RegistryKey registry = null;
         // If the parent key is missing, this step is skipped. If the parent exists but the subkey
-        // does not, DeleteSubKeyTree throws ArgumentException.
+        // does not, DeleteSubKeyTree does nothing, so a second uninstall is quiet.
         registry = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZenveTo", true);
         if (registry != null)
         {
-            registry.DeleteSubKeyTree("発見伝NoticeBusiness");
+            registry.DeleteSubKeyTree("発見伝NoticeBusiness", false);
             // Flush is called before Close so that the deletion is committed before the handle is
             // released.
             registry.Flush();
@@ -804,7 +804,7 @@ public static class InstallReg
         registry = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZenveTo", true);
         if (registry != null)
         {
-            registry.DeleteSubKeyTree("発見伝NoticeBusiness");
+            registry.DeleteSubKeyTree("発見伝NoticeBusiness", false);
             registry.Flush();
             registry.Close();
         }
