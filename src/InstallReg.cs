@@ -60,12 +60,12 @@ public static class InstallReg
 
     //USB逆書き不可
     const String USB_NOT_WRITE_PATH = @"System\CurrentControlSet\Control\StorageDevicePolicies";
-    const string USB_NOT_WHITE_KEY = "WriteProtect";
+    const string USB_NOT_WRITE_KEY = "WriteProtect";
     /// <summary>
     /// The backup of the original WriteProtect value goes into the product key under the same name.
     /// </summary>
     const String USB_NOT_WRITE_PATH_BK = @"SOFTWARE\ZenveTo\発見伝NoticeBusiness";
-    const string USB_NOT_WHITE_KEY_BK = "WriteProtect";
+    const string USB_NOT_WRITE_KEY_BK = "WriteProtect";
 
     //上記以外の機器有効
     const String DEVICE_ENABLE_PATH = @"SOFTWARE\ZenveTo\発見伝NoticeBusiness";
@@ -339,12 +339,12 @@ public static class InstallReg
         RegistryKey registry = getRegUsbNotWriteTarget();
         // This throws when WriteProtect has never been set, which is the default on many systems.
         // Read the backup or check for existence first.
-        return (int)registry.GetValue(USB_NOT_WHITE_KEY);
+        return (int)registry.GetValue(USB_NOT_WRITE_KEY);
     }
     public static byte[] getRegUsbNotWrite_Bk()
     {
         RegistryKey registry = getRegUsbNotWriteBkTarget();
-        return (byte[])registry.GetValue(USB_NOT_WHITE_KEY);
+        return (byte[])registry.GetValue(USB_NOT_WRITE_KEY);
     }
 
     /// <summary>
@@ -544,12 +544,12 @@ public static class InstallReg
         RegistryKey registry = setRegUsbNotWriteTarget();
         // CreateSubKey builds StorageDevicePolicies if it is absent. It does not exist on a fresh
         // Windows install.
-        registry.SetValue(USB_NOT_WHITE_KEY,writeProtect, RegistryValueKind.DWord);
+        registry.SetValue(USB_NOT_WRITE_KEY,writeProtect, RegistryValueKind.DWord);
     }
     public static void setRegUsbNotWrite_Bk(byte[] writeProtect_Bk)
     {
         RegistryKey registry = setRegUsbNotWriteBkTarget();
-        registry.SetValue(USB_NOT_WHITE_KEY, writeProtect_Bk, RegistryValueKind.Binary);
+        registry.SetValue(USB_NOT_WRITE_KEY, writeProtect_Bk, RegistryValueKind.Binary);
     }
 
     /// <summary>
@@ -731,12 +731,12 @@ public static class InstallReg
     public static void delRegUsbNotWrite()
     {
         RegistryKey registry = getRegUsbNotWriteTarget();
-        registry.DeleteValue(USB_NOT_WHITE_KEY, false);
+        registry.DeleteValue(USB_NOT_WRITE_KEY, false);
     }
     public static void delRegUsbNotWrite_Bk()
     {
         RegistryKey registry = getRegUsbNotWriteBkTarget();
-        registry.DeleteValue(USB_NOT_WHITE_KEY , false);
+        registry.DeleteValue(USB_NOT_WRITE_KEY , false);
     }
     public static void delRegDeviceEnable()
     {
