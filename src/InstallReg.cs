@@ -432,10 +432,10 @@ public static class InstallReg
         RegistryKey registry = setRegTalvavanHakkendenTarget();
         registry.SetValue(CNS_REGISTRY_KEY7, startDateTime, RegistryValueKind.Binary);
     }
-    public static void setCnsRegistryKey9(byte[] dataTime)
+    public static void setCnsRegistryKey9(byte[] dateTime)
     {
         RegistryKey registry = setRegTalvavanHakkendenTarget();
-        registry.SetValue(CNS_REGISTRY_KEY9, dataTime, RegistryValueKind.Binary);
+        registry.SetValue(CNS_REGISTRY_KEY9, dateTime, RegistryValueKind.Binary);
     }
     #endregion
 
@@ -467,40 +467,40 @@ public static class InstallReg
         RegistryKey registry = setRegTalvavanHakkendenTarget();
         registry.SetValue(SELECT_LOG_KEY, bytLogFlg);
     }
-    public static void setRegSenderMail(byte[] strValue)
+    public static void setRegSenderMail(byte[] bytValue)
     {
         RegistryKey registry = setRegTalvavanHakkendenTarget();
-        registry.SetValue(SELECT_SENDER_MAIL_KEY, strValue, RegistryValueKind.Binary);
+        registry.SetValue(SELECT_SENDER_MAIL_KEY, bytValue, RegistryValueKind.Binary);
     }
-    public static void setRegSendMail(byte[] strValue)
+    public static void setRegSendMail(byte[] bytValue)
     {
         RegistryKey registry = setRegTalvavanHakkendenTarget();
-        registry.SetValue(SELECT_SEND_MAIL_KEY, strValue, RegistryValueKind.Binary);
+        registry.SetValue(SELECT_SEND_MAIL_KEY, bytValue, RegistryValueKind.Binary);
     }
-    public static void setRegSendServer(byte[] strValue)
+    public static void setRegSendServer(byte[] bytValue)
     {
         RegistryKey registry = setRegTalvavanHakkendenTarget();
-        registry.SetValue(SELECT_SEND_SERVER_KEY, strValue, RegistryValueKind.Binary);
+        registry.SetValue(SELECT_SEND_SERVER_KEY, bytValue, RegistryValueKind.Binary);
     }
-    public static void setRegAuthenticationFlg(byte[] intValue)
+    public static void setRegAuthenticationFlg(byte[] bytValue)
     {
         RegistryKey registry = setRegTalvavanHakkendenTarget();
-        registry.SetValue(SELECT_AUTHENTICATION_FLG_KEY, intValue, RegistryValueKind.Binary);
+        registry.SetValue(SELECT_AUTHENTICATION_FLG_KEY, bytValue, RegistryValueKind.Binary);
     }
-    public static void setRegMailAccount(byte[] strValue)
+    public static void setRegMailAccount(byte[] bytValue)
     {
         RegistryKey registry = setRegTalvavanHakkendenTarget();
-        registry.SetValue(SELECT_MAIL_ACCOUNT_KEY, strValue, RegistryValueKind.Binary);
+        registry.SetValue(SELECT_MAIL_ACCOUNT_KEY, bytValue, RegistryValueKind.Binary);
     }
     public static void setRegMailPassWord(byte[] bytValue)
     {
         RegistryKey registry = setRegTalvavanHakkendenTarget();
         registry.SetValue(SELECT_MAIL_PASSWORD_KEY, bytValue, RegistryValueKind.Binary);
     }
-    public static void setRegSendPort(byte[] intValue)
+    public static void setRegSendPort(byte[] bytValue)
     {
         RegistryKey registry = setRegTalvavanHakkendenTarget();
-        registry.SetValue(SELECT_SEND_PORT_KEY, intValue, RegistryValueKind.Binary);
+        registry.SetValue(SELECT_SEND_PORT_KEY, bytValue, RegistryValueKind.Binary);
     }
     #endregion
 
@@ -572,20 +572,20 @@ public static class InstallReg
     }
 
     /// <summary>
-    /// The parameter holds a service Start value for the built-in floppy driver, not a DVD setting.
+    /// The parameter holds the service Start value of the built-in floppy driver.
     /// </summary>
-    public static void setRegInnerFDWrite(int dvdWrite)
+    public static void setRegInnerFDWrite(int start)
     {
         RegistryKey registry = setFDBuiltinWriteTarget();
-        registry.SetValue(FD_WRITE_KEY, dvdWrite, RegistryValueKind.DWord);
+        registry.SetValue(FD_WRITE_KEY, start, RegistryValueKind.DWord);
     }
     /// <summary>
     /// The parameter holds a service Start value for the USB floppy driver.
     /// </summary>
-    public static void setRegUSBFDWrite(int dvdWrite)
+    public static void setRegUSBFDWrite(int start)
     {
         RegistryKey registry = setFDUSBWriteTarget();
-        registry.SetValue(FD_WRITE_KEY, dvdWrite, RegistryValueKind.DWord);
+        registry.SetValue(FD_WRITE_KEY, start, RegistryValueKind.DWord);
     }
     public static void setRegDvdWrite_Bk(byte[] dvdWrite)
     {
@@ -595,15 +595,15 @@ public static class InstallReg
     /// <summary>
     /// Bk2 and Bk3 hold byte copies of the two floppy Start values, under Start1 and Start2.
     /// </summary>
-    public static void setRegDvdWrite_Bk2(byte[] dvdWrite)
+    public static void setRegDvdWrite_Bk2(byte[] start_Bk)
     {
         RegistryKey registry = setDvdWriteBkTarget();
-        registry.SetValue(DVD_WRITE_KEY_BK2, dvdWrite, RegistryValueKind.Binary);
+        registry.SetValue(DVD_WRITE_KEY_BK2, start_Bk, RegistryValueKind.Binary);
     }
-    public static void setRegDvdWrite_Bk3(byte[] dvdWrite)
+    public static void setRegDvdWrite_Bk3(byte[] start_Bk)
     {
         RegistryKey registry = setDvdWriteBkTarget();
-        registry.SetValue(DVD_WRITE_KEY_BK3, dvdWrite, RegistryValueKind.Binary);
+        registry.SetValue(DVD_WRITE_KEY_BK3, start_Bk, RegistryValueKind.Binary);
     }
     /// <summary>
     /// 復元・不要削除PC
