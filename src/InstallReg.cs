@@ -787,10 +787,9 @@ public static class InstallReg
     /// </summary>
     public static void delRegAll()
     {
-        RegistryKey registry = null;
         // If the parent key is missing, this step is skipped. If the parent exists but the subkey
         // does not, DeleteSubKeyTree does nothing, so a second uninstall is quiet.
-        registry = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZenveTo", true);
+        RegistryKey registry = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZenveTo", true);
         if (registry != null)
         {
             registry.DeleteSubKeyTree("発見伝NoticeBusiness", false);
